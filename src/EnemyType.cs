@@ -1,0 +1,7 @@
+/// <summary>
+/// An enemy type's name is the name of its prefab.
+/// </summary>
+public enum EnemyType
+{
+    BasicEnemy
+}

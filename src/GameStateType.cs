@@ -1,0 +1,5 @@
+public enum GameStateType
+{
+    IN_GAME,
+    MISSION_COMPLETE
+}
