@@ -161,8 +161,7 @@ public class JoyPad : Utilities.UI.uMonobehaviour {
         // Stick image
         Sprite stickSprite = Resources.Load<Sprite>(stickImagePath);
         if (stickSprite != null) {
-            // Uses the unsuffixed key, unlike the stick property, which appends stickOffsetName.
-            var stickImage = imageMap["imgStick"];
+            var stickImage = imageMap["imgStick" + stickOffsetName];
             if (stickImage == null) {
                 stickImage = this.gameObject.AddComponent<UnityEngine.UI.Image>();
             }
