@@ -20,8 +20,20 @@ static class Play
         Tap();
     }
 
+    public static void Drag(float x, float y, float toX, float toY)
+    {
+        TouchInput.Down(8, new Vector2(x, y));
+        TouchInput.Move(8, new Vector2(toX, toY));
+        TouchInput.Up(8);
+    }
+
     public static int Enemies()
     {
         return Object.FindObjectsOfType<BasicEnemy>().Length;
+    }
+
+    public static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True((expected - actual).magnitude < 1e-3f, "expected " + (Vector2)expected + " got " + (Vector2)actual);
     }
 }
