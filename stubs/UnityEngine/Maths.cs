@@ -116,7 +116,7 @@ namespace UnityEngine
         // The int form excludes its maximum.
         public static int Range(int min, int max)
         {
-            return min < max ? source.Next(min, max) : min;
+            return source.Next(min, max);
         }
 
         // The float form includes its maximum.
