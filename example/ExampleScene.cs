@@ -60,6 +60,8 @@ public class ExampleScene
         scene.view = new GameObject("InGameView").AddComponent<InGameView>();
         scene.view.otherLife = new GameObject("OtherLife").AddComponent<Image>();
         scene.view.timerText = new GameObject("TimerText", typeof(RectTransform)).AddComponent<Text>();
+        // Hidden until a mode with a timer shows it.
+        scene.view.timerText.enabled = false;
         scene.view.progressBar = new GameObject("ProgressBar").AddComponent<Image>();
         scene.view.progressBar.fillAmount = 0f;
         game.AddComponent<InGameState>().igv = scene.view;

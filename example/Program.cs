@@ -83,7 +83,7 @@ public static class Program
         GameModeManager mode = scene.mode;
         return string.Format("t={0:F2} mode=\"{1}\" wave={2}/{3} enemies={4} progress={5:F2} life={6:F2} timer=\"{7}\" state={8} over={9} success={10} move={11} aim={12} boosting={13} canShoot={14}",
             Time.time, mode.gameModeName, mode._currentWave, mode._sets.Count, mode.active_enemies,
-            scene.view.progressBar.fillAmount, scene.view.otherLife.fillAmount, scene.view.timerText.text,
+            scene.view.progressBar.fillAmount, scene.view.otherLife.fillAmount, scene.view.timerText.enabled ? scene.view.timerText.text : "",
             Game.instance.state, Core.instance.isGameOver, Core.instance.isSuccess,
             (Vector2)scene.moveDirection, (Vector2)scene.aimDirection, Player.instance.isBoosting, Player.instance.canShoot);
     }

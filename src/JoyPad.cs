@@ -132,6 +132,10 @@ public class JoyPad : Utilities.UI.uMonobehaviour {
         AddTouchListeners();
     }
 
+    private void OnDestroy() {
+        TouchInput.RemoveActionSimulator(_action);
+    }
+
     protected virtual void Initialize() {
         // The reads exist only to fill the lazy caches.
         float fntSize = originalTextFontSize;

@@ -41,8 +41,10 @@ public class Missile : MonoBehaviour {
 
 	public void StopEffects() {
 		// Clear removes live particles so none linger when the missile is reused.
-		particle.Clear ();
-		particle.Stop ();
+		if (particle) {
+			particle.Clear ();
+			particle.Stop ();
+		}
 		model.gameObject.SetActive (false);
 	}
 }

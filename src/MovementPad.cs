@@ -70,13 +70,14 @@ public class MovementPad : MonoBehaviour
 	{
 		float fntSize = this.originalTextSize;
 
-		// This replaces any action the property created earlier. An action already registered that
-		// way stays in TouchInput.
-		RectTI tframe = new RectTI(0.0f, 0.0f, Screen.width * 0.45f, Screen.height);
-		_action = new TouchAnywhereActionTI(tframe);
-		_action.name = "Movement";  
-		_action.zIndex = 1;
-		TouchInput.AddActionSimulator(_action);
+		// An action that the property created earlier is kept, with its listeners.
+		if (_action == null) {
+			RectTI tframe = new RectTI(0.0f, 0.0f, Screen.width * 0.45f, Screen.height);
+			_action = new TouchAnywhereActionTI(tframe);
+			_action.name = "Movement";  
+			_action.zIndex = 1;
+			TouchInput.AddActionSimulator(_action);
+		}
 		
 		// The base position is converted back to screen pixels so that touch deltas can be
 		// compared in pixels.
@@ -96,6 +97,7 @@ public class MovementPad : MonoBehaviour
 	
 	private void OnDestroy() 
 	{
+		TouchInput.RemoveActionSimulator(_action);
 	}
 	
 	private void AddTouchListeners() {

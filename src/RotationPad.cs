@@ -99,6 +99,11 @@ public class RotationPad : MonoBehaviour
         AddTouchListeners();
     }
 
+    void OnDestroy()
+    {
+        TouchInput.RemoveActionSimulator(_action);
+    }
+
     void AddTouchListeners()
     {
         // Removing first keeps a handler from being subscribed twice when listeners are re-added,

@@ -23,8 +23,8 @@ public class TimeTrialMode : GameModeManager {
     public override void OnStart()
     {
         base.OnStart();
-        initializeMode();
         timerText = MonoSingleton<Game>.instance.GetComponent<InGameState>().igv.timerText;
+        initializeMode();
     }
 
     // Update is called once per frame

@@ -33,6 +33,7 @@ public class ModeRuleTests
     {
         ExampleScene scene = ExampleScene.Build("TimeTrialMode", "FORWARD:1,FORWARD:2,FORWARD:3", false);
         TimeTrialMode mode = (TimeTrialMode)scene.mode;
+        Assert.True(scene.view.timerText.enabled);
         mode.mode_timer = 75.5f + ExampleScene.FRAME;
         EngineHost.Step(ExampleScene.FRAME);
         Assert.Equal("1 : 15.50", scene.view.timerText.text);

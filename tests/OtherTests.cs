@@ -32,6 +32,12 @@ public class OtherTests
         Assert.True(missile.GetComponent<SphereMovement>().enabled);
         Assert.True(model.activeSelf);
         Assert.True(particles.isPlaying);
+
+        // A missile without particles still hides its model.
+        GameObject bare = new GameObject("Bare", typeof(SphereMovement));
+        new GameObject("Model").transform.parent = bare.transform;
+        bare.AddComponent<Missile>().StopEffects();
+        Assert.False(bare.transform.FindChild("Model").gameObject.activeSelf);
     }
 
     [Theory]

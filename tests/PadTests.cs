@@ -131,7 +131,9 @@ public class LegacyPadTests
     [Fact]
     public void RotationPadBombsOnTapsWithinAQuarterSecondAndBoostsOnASwipe()
     {
-        ExampleScene.Build("ArcadeMode", "FORWARD:1,FORWARD:2", true);
+        // The scene is loaded twice: the first scene's pads must let go of their touches.
+        ExampleScene.Build("ArcadeMode", "FORWARD:1", true);
+        ExampleScene scene = ExampleScene.Build("ArcadeMode", "FORWARD:1,FORWARD:2", true);
         ExampleScene.Wait(0.5f);
         Play.Tap();
         ExampleScene.Wait(0.3f);
@@ -141,6 +143,7 @@ public class LegacyPadTests
         Assert.Equal(2, Play.Enemies());
 
         TouchInput.Down(1, new Vector2(1000f, 200f));
+        Assert.True(scene.legacyRotationPad.pressed);
         TouchInput.Move(1, new Vector2(1000f, 300f));
         Assert.True(Player.instance.isBoosting);
     }

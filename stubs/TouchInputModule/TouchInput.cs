@@ -77,6 +77,11 @@ namespace TouchInputModule
             actions.Add(action);
         }
 
+        public static void RemoveActionSimulator(TouchAbstractActionTI action)
+        {
+            actions.Remove(action);
+        }
+
         public static void Down(int finger, Vector2 position)
         {
             TouchAbstractActionTI best = null;
@@ -113,9 +118,9 @@ namespace TouchInputModule
             }
         }
 
+        // Lifts every finger; the actions stay until their owners remove them.
         public static void Reset()
         {
-            actions.Clear();
             fingers.Clear();
         }
     }

@@ -48,10 +48,20 @@ namespace UnityEngine
             Resources.assets[path] = asset;
         }
 
-        // Destroys every object, without messages, and clears the clock, assets, coroutines and
-        // the random sequence.
+        // Destroys every object, sending OnDestroy to the behaviours that awoke as a scene unload
+        // does, and clears the clock, assets, coroutines and the random sequence.
         public static void Reset()
         {
+            foreach (GameObject go in GameObject.all)
+            {
+                foreach (Component c in go.components)
+                {
+                    if (c.awoken && c is Behaviour b)
+                    {
+                        b.Send("OnDestroy");
+                    }
+                }
+            }
             foreach (GameObject go in GameObject.all)
             {
                 go.MarkDestroyed();
