@@ -7,7 +7,7 @@ using TouchInputModule;
 /// </summary>
 public class JoyPad : Utilities.UI.uMonobehaviour {
     
-    protected bool gi = false;
+    protected bool _pressed = false;
 
     public int currentTapCount = 0;
 
@@ -226,7 +226,7 @@ public class JoyPad : Utilities.UI.uMonobehaviour {
     }
 
     protected virtual void OnEnteredEvent(TouchTI touch) {
-        gi = true;
+        _pressed = true;
 
         this.gameObject.SetActive(true);
 
@@ -268,7 +268,7 @@ public class JoyPad : Utilities.UI.uMonobehaviour {
     }
 
     protected virtual void OnEndedEvent(TouchAbstractActionTI action) {
-        gi = false;
+        _pressed = false;
         stick.anchoredPosition = Vector2.zero;
         // In tutorial mode the pad stays visible after release.
         if (GameModeManager.instance._gameMode != GameModeManager.GameModes.TUTORIAL_MODE) {

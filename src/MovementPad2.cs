@@ -10,9 +10,9 @@ public class MovementPad2 : JoyPad {
 
     protected override void Initialize() {
         base.Initialize();
-        // Copies the pressed state from the base class at Awake time. This is false unless gi was
-        // already set.
-        isPressed = gi;
+        // Copies the pressed state from the base class at Awake time. This is false unless _pressed
+        // was already set.
+        isPressed = _pressed;
     }
 
     protected override void OnEnteredEvent(TouchTI touch) {
