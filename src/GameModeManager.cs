@@ -44,7 +44,7 @@ public class GameModeManager : MonoBehaviour
         {
             // Example: after 3 of 10 waves this gives 0.3. An empty _sets list gives NaN or
             // infinity.
-            return (float)(_currentWave) / (float)(_sets.Count);
+            return (float)_currentWave / _sets.Count;
         }
     }
 
@@ -139,8 +139,8 @@ public class GameModeManager : MonoBehaviour
     {
         // Both effects are spawned at the world origin. TIME_TRIAL and TUTORIAL_MODE keep their
         // default material colors.
-        ParticleSystem newParticleSystem = (ParticleSystem)PoolMan.Spawn("ExplodePlanet_03", Vector3.zero, Quaternion.identity).GetComponent<ParticleSystem>();
-        ParticleSystem newParticleSystem2 = (ParticleSystem)PoolMan.Spawn("PlanetShrapnels", Vector3.zero, Quaternion.identity).GetComponent<ParticleSystem>();
+        ParticleSystem newParticleSystem = PoolMan.Spawn("ExplodePlanet_03", Vector3.zero, Quaternion.identity).GetComponent<ParticleSystem>();
+        ParticleSystem newParticleSystem2 = PoolMan.Spawn("PlanetShrapnels", Vector3.zero, Quaternion.identity).GetComponent<ParticleSystem>();
 
         switch(_gameMode)
         {
@@ -194,9 +194,9 @@ public class GameModeManager : MonoBehaviour
             Transform[] spawnPoints = wave_info[i].spawnPoint;
             for(int j = 0; j < spawnPoints.Length; j++)
             {
-                GameObject obj = (GameObject)PoolMan.Spawn(wave_info[i].enemyType.ToString(),
-                                                         spawnPoints[j].position + spawnPoints[j].up * 1.5f,
-                                                         GetFacingDirection(wave_info[i].facing,spawnPoints[j]));
+                PoolMan.Spawn(wave_info[i].enemyType.ToString(),
+                              spawnPoints[j].position + spawnPoints[j].up * 1.5f,
+                              GetFacingDirection(wave_info[i].facing,spawnPoints[j]));
             }
         }
     }

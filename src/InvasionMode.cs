@@ -49,9 +49,9 @@ public class InvasionMode : GameModeManager {
         {
             if(dir == 0){dir = 1;}
             Vector3 pos = UnityEngine.Random.onUnitSphere * 100f;
-            GameObject obj = (GameObject)PoolMan.Spawn(wave_info[i].enemyType.ToString(),
-                                                       pos,
-                                                       Quaternion.identity);
+            PoolMan.Spawn(wave_info[i].enemyType.ToString(),
+                          pos,
+                          Quaternion.identity);
         }
     }
 
@@ -103,7 +103,7 @@ public class InvasionMode : GameModeManager {
         if(worldLifeUI != null)
         {
             // Fill shows the remaining share of 15000, e.g. 7500 gives 0.5.
-            worldLifeUI.fillAmount = (float)c_worldLife / (float)m_worldLife;
+            worldLifeUI.fillAmount = (float)c_worldLife / m_worldLife;
         }
     }
 }

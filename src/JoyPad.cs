@@ -320,8 +320,8 @@ public class JoyPad : Utilities.UI.uMonobehaviour {
     public Vector2 truePosition(Vector2 touchPos) {
         // Converts screen pixels to the reference size. At 1280 screen width and 640 reference
         // width, x=400 becomes 200.
-        touchPos.x *= screenSize.x / (float)Screen.width;
-        touchPos.y *= screenSize.y / (float)Screen.height;
+        touchPos.x *= screenSize.x / Screen.width;
+        touchPos.y *= screenSize.y / Screen.height;
 
         return touchPos;
     }

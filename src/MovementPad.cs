@@ -152,7 +152,7 @@ public class MovementPad : MonoBehaviour
 			return;
 		}
 
-		var touchPos = (Vector3)touch.position;
+		var touchPos = touch.position;
 		
 		var pos = new Vector3(touchPos.x, touchPos.y, 0.0f) - _center;
 		// The knob is clamped to 54 pixels from the center, and the same 54 scales the direction
@@ -179,7 +179,7 @@ public class MovementPad : MonoBehaviour
 	{
 		pressed = true;
 		
-		var pos = Camera.main.ScreenToViewportPoint((Vector3)touch.position);
+		var pos = Camera.main.ScreenToViewportPoint(touch.position);
 		dpad2.transform.position = pos;
 		dpad1.transform.position = pos;
 		
