@@ -238,20 +238,20 @@ public class GameModeManager : MonoBehaviour
         switch (face)
         {
             case WaveInfo.FACING.FORWARD:
-                quat = Quaternion.LookRotation((spawnPoint).transform.forward * 2, (spawnPoint).transform.up);
+                quat = Quaternion.LookRotation(spawnPoint.forward * 2, spawnPoint.up);
                 break;
             case WaveInfo.FACING.BACK:
-                quat = Quaternion.LookRotation((spawnPoint).transform.forward * -2, (spawnPoint).transform.up);
+                quat = Quaternion.LookRotation(spawnPoint.forward * -2, spawnPoint.up);
                 break;
             case WaveInfo.FACING.LEFT:
-                quat = Quaternion.LookRotation((spawnPoint).transform.right * -2, (spawnPoint).transform.up);
+                quat = Quaternion.LookRotation(spawnPoint.right * -2, spawnPoint.up);
                 break;
             case WaveInfo.FACING.RIGHT:
-                quat = Quaternion.LookRotation((spawnPoint).transform.right * 2, (spawnPoint).transform.up);
+                quat = Quaternion.LookRotation(spawnPoint.right * 2, spawnPoint.up);
                 break;
             case WaveInfo.FACING.RANDOM:
                 // RANDOM uses the default up axis, not the spawn point's up.
-                quat = Quaternion.LookRotation((spawnPoint).transform.forward * Random.Range(-2f, 2f) + (spawnPoint).transform.right * Random.Range(-2f, 2f));
+                quat = Quaternion.LookRotation(spawnPoint.forward * Random.Range(-2f, 2f) + spawnPoint.right * Random.Range(-2f, 2f));
                 break;
         }
         return quat;
