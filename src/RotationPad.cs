@@ -90,7 +90,7 @@ public class RotationPad : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        float scale = originalTextSize;
+        float fntSize = originalTextSize;
         _center = Camera.main.ViewportToScreenPoint(dpad1.transform.position);
 
         _dpad1StartPosition = dpad1.transform.position;
@@ -187,10 +187,10 @@ public class RotationPad : MonoBehaviour
         {
             diff = diff.normalized * 54f;
         }
-        Vector3 diffFromCenter = diff + _center;
-        dpad2.transform.position = Camera.main.ScreenToViewportPoint(diffFromCenter);
+        Vector3 screenPos = diff + _center;
+        dpad2.transform.position = Camera.main.ScreenToViewportPoint(screenPos);
 
-        Vector3 finalDirection = new Vector3((diffFromCenter.x - _center.x)/54f, (diffFromCenter.y - _center.y)/54f, 0);
+        Vector3 finalDirection = new Vector3((screenPos.x - _center.x)/54f, (screenPos.y - _center.y)/54f, 0);
 
         // A magnitude of 0.1 or less, about 5 pixels, keeps the previous direction so small jitter
         // near the center does not change the aim.
